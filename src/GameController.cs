@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 /// Spawns obstacle rows, coin sets and power-ups in lanes along Z, keeps the camera following the
 /// ship sideways, and pins the ship's height every physics step.
 /// </summary>
-public class GameController : MonoBehaviour {
+public class GameController : SpawnController {
 	private int distance; 
 	
 	public float z;
@@ -95,7 +95,7 @@ public GameObject ship;
 	/// each later row is 70 to 74 units further on. At most 12 rows are made. For example, stPos 0
 	/// and endPos 200 give rows at 10, about 82 and about 155.
 	/// </summary>
-	public void CreatePrefab(float stPos, float endPos) {
+	public override void CreatePrefab(float stPos, float endPos) {
 		
 		float spawnZ = stPos;
 

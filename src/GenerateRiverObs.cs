@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GenerateRiverObs : MonoBehaviour {
+public class GenerateRiverObs : SpawnController {
 
 	int i;
 	int l;
@@ -36,7 +36,7 @@ public class GenerateRiverObs : MonoBehaviour {
 	/// with stPos 0 the rows fall at 10, then about 32, and so on. The loop stops early once a row
 	/// would pass endPos, so a short stretch gets fewer rows and an empty one gets none.
 	/// </summary>
-	public void CreatePrefab(float stPos,float endPos)
+	public override void CreatePrefab(float stPos,float endPos)
 	{
 		float a = stPos;
 

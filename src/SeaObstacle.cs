@@ -5,7 +5,7 @@ using UnityEngine;
 /// instantiated without a parent, in world space. Nothing here destroys what it places, apart from
 /// whales and octopuses removed right after they spawn.
 /// </summary>
-public class SeaObstacle : MonoBehaviour
+public class SeaObstacle : SpawnController
 {
 
     /// <summary>
@@ -59,7 +59,7 @@ public class SeaObstacle : MonoBehaviour
     /// records which ranges were already filled, so two calls over the same range place two sets of
     /// objects.
     /// </summary>
-    public void CreatePrefab(float stPos, float endPos)
+    public override void CreatePrefab(float stPos, float endPos)
     {
         float Zpos = stPos;
         // Lane x positions: index 0 is left (-6), 1 is centre (0), 2 is right (6). The bonus rows
