@@ -11,9 +11,11 @@ public class CoinCollection : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Coin")
+        // Only a magnet pulls coins in; a pulled coin is taken so the ship cannot count it again.
+        if (other.gameObject.tag == "Coin" && power.magnet1)
         {
             scoreCoin += 1;
+            Destroy(other.gameObject);
         }
         // Runs on every trigger entry, so power sees the current total even when the collider is
         // not a coin.

@@ -69,12 +69,14 @@ public class ExplosionPlay : MonoBehaviour
         {
 
             Vector3 positionPlot = other.gameObject.transform.position;
-            // Blood effects are only repositioned here; their active state is left as it is.
+            // Blood effects are moved to the hit and shown, then hidden half a second later.
             Vector3 setPos = whaleBlood.transform.position;
             setPos.z = positionPlot.z;
             setPos.y = positionPlot.y;
             setPos.x = positionPlot.x;
             whaleBlood.transform.position = setPos;
+            whaleBlood.SetActive(true);
+            StartCoroutine(DisableWhaleBlood());
 
         }
         if (other.gameObject.tag == "Shark")
@@ -86,6 +88,8 @@ public class ExplosionPlay : MonoBehaviour
             setPos.y = positionPlot.y;
             setPos.x = positionPlot.x;
             sharkBlood.transform.position = setPos;
+            sharkBlood.SetActive(true);
+            StartCoroutine(DisableSharkBlood());
 
         }
         if (other.gameObject.tag == "Octopus")
@@ -97,6 +101,8 @@ public class ExplosionPlay : MonoBehaviour
             setPos.y = positionPlot.y;
             setPos.x = positionPlot.x;
             octopusBlood.transform.position = setPos;
+            octopusBlood.SetActive(true);
+            StartCoroutine(DisableOctopusBlood());
 
         }
         if (other.gameObject.tag == "Crocodile")
@@ -108,6 +114,8 @@ public class ExplosionPlay : MonoBehaviour
             setPos.y = positionPlot.y;
             setPos.x = positionPlot.x;
             redBlood.transform.position = setPos;
+            redBlood.SetActive(true);
+            StartCoroutine(DisableRedBlood());
 
         }
 
