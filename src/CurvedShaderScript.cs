@@ -104,6 +104,10 @@ using System.Collections;
                     M.SetVector("_QOffset", Offset);
                 }
             }
+            foreach (Material M in Mats)
+            {
+                M.SetVector("_QOffset", Offset);
+            }
             yield return new WaitForSeconds(2);
     }
     IEnumerator ChangeAgain(float target)
@@ -141,6 +145,10 @@ using System.Collections;
             {
                 M.SetVector("_QOffset", Offset);
             }
+        }
+        foreach (Material M in Mats)
+        {
+            M.SetVector("_QOffset", Offset);
         }
     }
 
@@ -184,6 +192,10 @@ using System.Collections;
             {
                 M.SetVector("_QOffset", Offset);
             }
+        }
+        foreach (Material M in Mats)
+        {
+            M.SetVector("_QOffset", Offset);
         }
     }
 
