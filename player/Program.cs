@@ -31,7 +31,8 @@ public static class Program
                 nextReport += 10;
             }
         }
-        Report();
+        if (Time.time > nextReport - 10 + 1e-4f)
+            Report();
     }
 
     static float At(string step) => float.Parse(step.Substring(0, step.IndexOf(':')), CultureInfo.InvariantCulture);

@@ -298,6 +298,10 @@ public class GamePlayTests
         Engine.Run(0.2f);
         Assert.InRange(Ship.transform.position.z, 0, 10);
         Assert.Same(global, Global.instance);
+        var second = new GameObject("Global").AddComponent<Global>();
+        Engine.Frame();
+        Assert.True(second == null);
+        Assert.Same(global, Global.instance);
 
         Object.FindObjectOfType<GameOver>().OnClickMainMenu();
         Engine.Frame();
