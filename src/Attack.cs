@@ -13,6 +13,7 @@ public class Attack : MonoBehaviour
     /// </summary>
     public void Fire(int index)
     {
+        // Launched a little above the water, so a lobbed shot does not count as landed at once.
         GameObject shot = Instantiate(weapons[index], transform.position + new Vector3(0, 1, 5), Quaternion.identity) as GameObject;
         WeaponFireObject weapon = shot.GetComponent<WeaponFireObject>();
         weapon.Check(ShipMovement.instance.speedFactor);
