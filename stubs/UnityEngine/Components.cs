@@ -68,8 +68,7 @@ namespace UnityEngine
         public static Camera current;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
-        public static Camera main => Engine.cameras.Find(c => !c.destroyed && c.isEnabled && c.gameObject.activeInHierarchy
-            && c.gameObject.InScene && c.tag == "MainCamera");
+        public static Camera main => Engine.cameras.Find(c => Engine.Live(c) && c.tag == "MainCamera");
 
         public Ray ScreenPointToRay(Vector3 position) =>
             new Ray(new Vector3(position.x, position.y, transform.position.z), transform.forward);

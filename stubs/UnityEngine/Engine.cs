@@ -146,7 +146,7 @@ namespace UnityEngine
 
             Camera.current = Camera.main;
             foreach (var r in renderers.ToArray())
-                if (r.isEnabled && r.go.activeInHierarchy && r.go.InScene) Send(r.go, "OnWillRenderObject");
+                if (Live(r)) Send(r.go, "OnWillRenderObject");
             Camera.current = null;
 
             DestroyDue();
@@ -155,7 +155,7 @@ namespace UnityEngine
 
         // ---- Scene ----
 
-        static bool Live(Behaviour b) => !b.destroyed && b.isEnabled && b.go.activeInHierarchy && b.go.InScene;
+        internal static bool Live(Behaviour b) => !b.destroyed && b.isEnabled && b.go.activeInHierarchy && b.go.InScene;
 
         internal static void Register(GameObject go) => objects.Add(go);
 
