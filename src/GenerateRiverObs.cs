@@ -322,12 +322,12 @@ public class GenerateRiverObs : SpawnController {
 						}
 					}
 				}
-				if (MyPrefab.gameObject.tag == "Mountain")
+				if (MyPrefab1.gameObject.tag == "Mountain")
 				{
 					int a1= Random.Range (0,10);
 					if(a1 < 9)
 					{
-						Destroy (MyPrefab,0.0f);
+						Destroy (MyPrefab1,0.0f);
 					}
 					if(a1 == 9)
 					{
