@@ -35,6 +35,7 @@ public class HudUI : MonoBehaviour
     void Start()
     {
         health = 1;
+        SoundController.PlayGameMusic();
     }
 
     void Update()
