@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ChartboostSDK;
 
 /// <summary>
 /// Kept across scenes: the player's coins and volumes, the power-up durations, and the open
@@ -29,6 +30,7 @@ public class Global : MonoBehaviour
         }
         instance = this;
         DontDestroyOnLoad(gameObject);
+        Chartboost.didCompleteRewardedVideo += (location, reward) => VideoCompleted(reward);
         coins = PlayerPrefs.GetInt("coins");
         musicValue = PlayerPrefs.GetFloat("musicvalue", 1);
         soundValue = PlayerPrefs.GetFloat("soundvalue", 1);

@@ -1,5 +1,6 @@
 // Stand-in for the ad services: Chartboost's SDK and Unity Ads. Nothing is shown; no video is ready
-// until a test says so, and Unity Ads hands back the result a test set.
+// until a test says so; a shown Chartboost video completes at once, and Unity Ads hands back the
+// result a test set.
 using System;
 
 namespace ChartboostSDK
@@ -14,8 +15,25 @@ namespace ChartboostSDK
         /// <summary>Set by a test only.</summary>
         public static bool rewardedVideoReady;
 
+        /// <summary>The reward a watched video pays, as set on Chartboost's side.</summary>
+        const int RewardedVideoReward = 20;
+
+        /// <summary>A rewarded video was watched to the end: its location and reward.</summary>
+        public static event Action<CBLocation, int> didCompleteRewardedVideo;
+
         public static bool hasRewardedVideo(CBLocation location) => rewardedVideoReady;
-        public static void showRewardedVideo(CBLocation location) { }
+
+        public static void showRewardedVideo(CBLocation location)
+        {
+            if (rewardedVideoReady)
+                didCompleteRewardedVideo?.Invoke(location, RewardedVideoReward);
+        }
+
+        internal static void Reset()
+        {
+            rewardedVideoReady = false;
+            didCompleteRewardedVideo = null;
+        }
     }
 }
 

@@ -88,7 +88,7 @@ namespace UnityEngine
             Application.targetFrameRate = -1;
             Input.mousePosition = Vector3.zero;
             Camera.current = null;
-            ChartboostSDK.Chartboost.rewardedVideoReady = false;
+            ChartboostSDK.Chartboost.Reset();
             Advertisements.Advertisement.ready = false;
             Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
         }
