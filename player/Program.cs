@@ -7,13 +7,21 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
     public static void Main(string[] args)
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60;
-        var steps = new List<string>(args.Skip(1));
+        var steps = new List<string>();
+        foreach (var step in args.Skip(1))
+        {
+            if (At(step) == null)
+                Console.WriteLine("left out " + step + ": its time is not a number");
+            else
+                steps.Add(step);
+        }
         Scenes.Register();
         Application.LoadLevel("GamePlay");
         float nextReport = 10;
@@ -35,9 +43,13 @@ public static class Program
             Report();
     }
 
-    static float At(string step) => float.Parse(step.Substring(0, step.IndexOf(':')), CultureInfo.InvariantCulture);
+    static float? At(string step) => step.Contains(':')
+        && float.TryParse(step.Split(':')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float at) ? at : (float?)null;
 
-    /// <summary>A key (Engine.Press), or Type.Method[=number]: a click on a button wired to that method.</summary>
+    /// <summary>
+    /// A key (Engine.Press), or Type.Method[=number]: a click on a button wired to that method, or,
+    /// for a method that takes a Slider, a move of the slider wired to it (Scenes.SliderEvents).
+    /// </summary>
     public static void Run(string action)
     {
         if (Enum.TryParse(action, out KeyCode key))
@@ -46,7 +58,7 @@ public static class Program
             return;
         }
         string call = action.Split('=')[0], number = action.Contains('=') ? action.Split('=')[1] : null;
-        var type = typeof(GameController).Assembly.GetType(call.Substring(0, call.LastIndexOf('.')));
+        var type = call.Contains('.') ? typeof(GameController).Assembly.GetType(call.Substring(0, call.LastIndexOf('.'))) : null;
         var method = type?.GetMethod(call.Substring(call.LastIndexOf('.') + 1));
         if (method == null)
         {
@@ -60,9 +72,24 @@ public static class Program
             return;
         }
         var parameters = method.GetParameters();
-        var values = parameters.Length == 0 ? null
-            : new[] { Convert.ChangeType(number, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
-        method.Invoke(target, values);
+        bool slider = parameters.Length > 0 && parameters[0].ParameterType == typeof(Slider);
+        object value = null;
+        if (parameters.Length > 0)
+        {
+            try { value = Convert.ChangeType(number ?? "", slider ? typeof(float) : parameters[0].ParameterType, CultureInfo.InvariantCulture); }
+            catch (Exception)
+            {
+                Console.WriteLine("no button for " + action + ": it takes a number");
+                return;
+            }
+        }
+        if (slider)
+        {
+            var moved = ((Component)target).transform.FindChild(Scenes.SliderEvents[call]).GetComponent<Slider>();
+            moved.value = (float)value;
+            value = moved;
+        }
+        method.Invoke(target, parameters.Length == 0 ? null : new[] { value });
     }
 
     static void Report()

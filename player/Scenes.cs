@@ -1,5 +1,6 @@
 // The start: builds in code what the Unity editor would hold in scenes and prefabs. Art is left
 // out: each object has just the components, colliders and fields the scripts use.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,6 +8,16 @@ public static class Scenes
 {
     /// <summary>The layer that projectiles hit.</summary>
     public const int ObstacleLayer = 8;
+
+    /// <summary>
+    /// The change events wired on the Settings prefab's sliders: each method, and the name of the
+    /// child whose slider hands itself to it.
+    /// </summary>
+    public static readonly Dictionary<string, string> SliderEvents = new Dictionary<string, string>
+    {
+        ["SettingsUI.OnMusicValueChange"] = "Music",
+        ["SettingsUI.OnSoundValueChange"] = "Sound",
+    };
 
     static GameObject rock, barrel, barrel1, trees, woodenLog, bridge, mountain, crocodile;
     static GameObject shark, iceberg, seaBomb, blueWhale, octopus, lightTower;
