@@ -69,6 +69,8 @@ public class GamePlayTests
         Assert.Matches(@"^t=10 z=(29\d|30\d)(\.\d+)? x=-6 score=[1-9]\d* coins=\d+ health=[\d.]+ env=Forest rapid=False mountains=False objects=\d+", line);
         Assert.Equal(0.283f, Ship.transform.position.y);
         Assert.InRange(Camera.main.transform.position.x, -6, -5);
+        Assert.True(SoundController.instance.musicSource.isPlaying);
+        Assert.Equal("Background", SoundController.instance.musicSource.clip.name);
     }
 
     [Fact]
@@ -138,6 +140,20 @@ public class GamePlayTests
         HudUI.health = 0.5f;
         for (int i = 0; i < 40 && !HealthSpawned(); i++) Track.seaSpawner.SpawnUnit(4000, 4700, Environment.Sea);
         Assert.True(HealthSpawned());
+    }
+
+    [Fact]
+    public void RiverRowsMoveEveryKeptMountainOutOfTheLanes()
+    {
+        Play();
+        var river = (GenerateRiverObs)Track.forestSpawner;
+        river._myPrefabs = new[] { Prefab("Mountain") };
+        for (int i = 0; i < 20; i++)
+            river.SpawnUnit(3000 + i * 200, 3200 + i * 200, Environment.Forest);
+        Engine.Frame();
+        var kept = Object.FindObjectsOfType<Unit>().Where(u => u.tag == "Mountain" && u.transform.position.z >= 3000).ToArray();
+        Assert.NotEmpty(kept);
+        Assert.DoesNotContain(kept, u => u.transform.position.y == -2);
     }
 
     [Fact]
@@ -267,18 +283,20 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void ChartboostVideoHoldsTheOfferAndBackIsIgnoredMeanwhile()
+    public void ChartboostVideoPaysAndRevivesAndBackIsIgnoredMeanwhile()
     {
         Play();
         ChartboostSDK.Chartboost.rewardedVideoReady = true;
         var revive = Crash();
         revive.OnButtonPressed(0);
         Engine.Press(KeyCode.Escape);
-        Engine.Run(5);
+        Engine.Frame();
         Assert.NotNull(ReviveUI.instance);
-        Global.VideoCompleted(20);
+        Assert.Equal(20, Global.coins);
         Engine.Run(1);
+        Assert.True(ReviveUI.instance == null);
         Assert.True(ShipMovement.isPlay);
+        Assert.Equal(1, HudUI.health);
     }
 
     [Fact]
@@ -320,22 +338,28 @@ public class GamePlayTests
     public void SettingsSlidersChangeVolumesLiveAndSaveOnBack()
     {
         Play(before: () => PlayerPrefs.SetFloat("musicvalue", 0.4f));
-        SoundController.PlayGameMusic();
-        var settings = SettingsUI.ShowUI();
+        Program.Run("SettingsUI.ShowUI");
         Engine.Frame();
+        var settings = SettingsUI.instance;
         Assert.Equal(0.4f, settings.musicSlider.value);
         Assert.Equal(1, settings.soundSlider.value);
 
-        settings.musicSlider.value = 0.2f;
-        settings.OnMusicValueChange(settings.musicSlider);
+        Program.Run("SettingsUI.OnMusicValueChange=0.2");
+        Program.Run("SettingsUI.OnSoundValueChange=0.3");
+        Program.Run("Foo");
+        Program.Run("Attack.Fire");
         Engine.Frame();
+        Assert.Equal(0.2f, settings.musicSlider.value);
+        Assert.Equal(0.3f, settings.soundSlider.value);
+        Assert.Equal((0.2f, 0.3f), (Global.musicValue, Global.soundValue));
         Assert.Equal(0.2f, SoundController.instance.musicSource.volume);
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("musicvalue"));
+        Assert.True(ShipMovement.isPlay);
 
-        Engine.Press(KeyCode.Escape);
+        Program.Run("Escape");
         Engine.Run(0.1f);
         Assert.True(SettingsUI.instance == null);
-        Assert.Equal(0.2f, PlayerPrefs.GetFloat("musicvalue"));
+        Assert.Equal((0.2f, 0.3f), (PlayerPrefs.GetFloat("musicvalue"), PlayerPrefs.GetFloat("soundvalue")));
     }
 
     [Fact]
