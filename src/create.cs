@@ -24,8 +24,10 @@ public class create : MonoBehaviour {
         if(x < 0)
         {
             print("true");
-            // Runs every frame while the ship's z is below this object's z.
-            Instantiate(this.gameObject, z, Quaternion.identity);
+            // Runs every frame while the ship's z is below this object's z. The copy does not
+            // spawn copies of its own.
+            GameObject copy = Instantiate(this.gameObject, z, Quaternion.identity) as GameObject;
+            copy.GetComponent<create>().enabled = false;
         }
 	}
 

@@ -159,5 +159,12 @@ public class GeneratorTests
         var copies = Object.FindObjectsOfType<create>().Where(c => c.gameObject.name == "Spawner(Clone)").ToArray();
         Assert.Equal(3, copies.Length);
         Assert.All(copies, c => Assert.Equal(-10, c.transform.position.z));
+
+        // A copy that lands ahead of the ship spawns no copies of its own.
+        New();
+        ship = Thing("Ship", new Vector3(0, 0, -30));
+        Make<create>("Spawner", new Vector3(0, 0, -10), c => c.Ship = ship);
+        Engine.Run(0.05f);
+        Assert.Equal(4, Object.FindObjectsOfType<create>().Length);
     }
 }
