@@ -98,7 +98,8 @@ public class PatchesGenerate : MonoBehaviour {
 			mountainCounter=0;
 			isMountains=!isMountains;
 		}
-	if(time>=0)
+	// The river ends once 180 seconds have been counted.
+	if(time>=180)
 	riverEnd=true;
 		if(!riverEnd & !rapid)
 	{

@@ -79,7 +79,7 @@ public class GeneratorTests
     }
 
     [Fact]
-    public void PatchesGenerateSpawnsAheadAndEndsTheRiverAtTheFirstMarker()
+    public void PatchesGenerateRecyclesSectionsAndEndsTheRiverAfter180Seconds()
     {
         New();
         var mats = new[] { new Material() };
@@ -88,6 +88,7 @@ public class GeneratorTests
         var tiles = Tiles(3, 200);
         for (int i = 0; i < tiles.Length; i++) tiles[i].transform.position = new Vector3(0, 0, i * 200);
         var end = Thing("End", Vector3.zero, active: false);
+        Make<HudUI>("HUD", Vector3.zero, h => { h.spPowerBg = h.weaponBg = h.powerBg = Thing("Panel", Vector3.zero); h.enabled = false; });
         var patches = Make<PatchesGenerate>("Ship", Vector3.zero, p =>
         {
             p.water = tiles;
@@ -105,8 +106,14 @@ public class GeneratorTests
 
         Thing("Marker", new Vector3(0, 0, 20), "Generate").Box(false);
         Engine.Run(2);
+        Assert.False(end.activeSelf);
+        Assert.Equal(new Vector3(4, 0, 720).ToString(), tiles[0].transform.position.ToString());
+
+        Engine.Run(180);
+        Thing("Marker", patches.transform.position + new Vector3(0, 0, 5), "Generate").Box(false);
+        Engine.Run(2);
         Assert.True(end.activeSelf);
-        Assert.Equal(new Vector3(4, 0, 720).ToString(), end.transform.position.ToString());
+        Assert.Equal(new Vector3(4, 0, 1040).ToString(), end.transform.position.ToString());
         Assert.False(patches.enabled);
     }
 
