@@ -35,9 +35,14 @@ public class SoundController : MonoBehaviour
 
     void Start()
     {
+        // A controller kept from an earlier scene stays; the scene's own copy removes itself.
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         _musicVol = Global.musicValue;
         _soundVol = Global.soundValue;
-        // Each Start replaces the static instance with the newest one.
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

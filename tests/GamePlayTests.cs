@@ -377,8 +377,12 @@ public class GamePlayTests
         Assert.True(Source("Collectable").isPlaying);
         Assert.Equal("Background", sound.musicSource.clip.name);
 
+        // A scene's own controller, loaded again, gives way to the kept one.
+        var copy = new GameObject("SoundController").AddComponent<SoundController>();
         Global.soundValue = 0.5f;
         Engine.Frame();
+        Assert.True(copy == null);
+        Assert.Same(sound, SoundController.instance);
         Assert.Equal(0.5f, Source("Button").volume);
         Assert.Equal(0.5f, sound.soundSource.volume);
         Assert.Equal(1, sound.musicSource.volume);
