@@ -120,6 +120,8 @@ HudUI.powerSliderValue=power;
 			HudUI.powerSliderValue=power;
 			// The shown total also includes scoreCoins from Check.
 			HudUI.coins = coin + scoreCoins;
+			// Hidden at once, so a later physics step in this frame does not count it again.
+			other.gameObject.SetActive (false);
 			Destroy (other.gameObject, 0);
 		} 
 	}
