@@ -55,6 +55,7 @@ public class WeaponFireObject : MonoBehaviour {
 				isProjectile = false;
 				part.transform.position = transform.position;
 				part.SetActive(true);
+				StartCoroutine(DisableExplosion());
 			}
 		}
 		if (isMove)
@@ -72,8 +73,6 @@ public class WeaponFireObject : MonoBehaviour {
 
 	public void AddForce(Vector3 pos)
 	{
-		// The 0.5 s hide timer starts at launch, not at landing.
-		StartCoroutine(DisableExplosion());
 		GetComponent<TrailRenderer>().enabled = true;
 		isProjectile = true;
 		parent = new GameObject();

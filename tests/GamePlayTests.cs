@@ -418,11 +418,14 @@ public class GamePlayTests
         Engine.Run(0.1f);
         float from = Ship.transform.position.z;
         attack.Fire(1);
-        Engine.Run(1.5f);
+        Engine.Frame();
         var cannon = Object.FindObjectOfType<CannonProjectile>();
+        var explosion = cannon.GetComponent<WeaponFireObject>().part;
+        for (int i = 0; i < 120 && !explosion.activeSelf; i++) Engine.Frame();
         Assert.True(cannon.transform.position.y < 0.5f);
         Assert.InRange(cannon.transform.position.z - from, 35, 55);
-        Assert.True(cannon.GetComponent<WeaponFireObject>().part.activeSelf);
+        Engine.Run(0.6f);
+        Assert.False(explosion.activeSelf);
     }
 
     [Fact]
