@@ -129,7 +129,7 @@ namespace UnityEngine
 
             foreach (var c in coroutines.ToArray())
                 if (!c.done && (c.owner.destroyed || c.owner.go.destroyed)) c.done = true;
-                else if (!c.done && frameCount >= c.frame && time + Eps >= c.until) Step(c);
+                else if (!c.done && frameCount >= c.frame && time + Eps >= c.until && (c.waitFor == null || c.waitFor.done)) Step(c);
             coroutines.RemoveAll(c => c.done);
 
             foreach (var inv in invocations.ToArray())
@@ -423,6 +423,7 @@ namespace UnityEngine
             }
             c.frame = frameCount + 1;
             c.until = c.routine.Current is WaitForSeconds w ? time + w.seconds : 0;
+            c.waitFor = c.routine.Current as Coroutine;
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, string name)

@@ -247,5 +247,7 @@ namespace UnityEngine
         internal int frame;
         internal double until;
         internal bool done;
+        /// <summary>A coroutine yielded by this one, which it waits for.</summary>
+        internal Coroutine waitFor;
     }
 }
