@@ -43,9 +43,8 @@ using System.Collections;
         while (true)
         {
             yield return new WaitForSeconds(5);
-            // Not awaited, so a new ramp starts every 5 seconds even if the previous one is still
-            // running.
-            StartCoroutine(Offset1());
+            // Awaited, so the next 5 seconds start only once the ramp has finished.
+            yield return StartCoroutine(Offset1());
         }
     }
      IEnumerator Offset1()
@@ -58,14 +57,14 @@ using System.Collections;
              int Rand = Random.Range(0, 2);
              if (Rand == 0)
              {
-                  StartCoroutine(ChangeAgain(Offset.x));
+                  yield return StartCoroutine(ChangeAgain(Offset.x));
              }
              else if (Rand == 1)
              {
-                    StartCoroutine(ChangeAgain(Offset.x));
+                    yield return StartCoroutine(ChangeAgain(Offset.x));
              }
          }
-         else { StartCoroutine(ChangeOffset(Offset.x)); }
+         else { yield return StartCoroutine(ChangeOffset(Offset.x)); }
      }
           IEnumerator ChangeOffset(float target)
           {

@@ -24,6 +24,13 @@ public class EffectTests
         Assert.Equal(0, Offset(mats[0]));
         Engine.Run(10);
         Assert.Equal(0, Offset(mats[1]));
+
+        // Each ramp runs to its end before the next starts, so the bend eases to 0, then reaches 40.
+        New();
+        Make<CurvedShaderScript>("Curved", Vector3.zero, c => c.Mats = mats);
+        float most = 0;
+        for (int i = 0; i < 40 * 60; i++, Engine.Frame()) most = System.Math.Max(most, System.Math.Abs(Offset(mats[0])));
+        Assert.Equal(40, most);
     }
 
     [Fact]
