@@ -13,10 +13,10 @@ public class BridgePos : MonoBehaviour {
 		// Start throws if no object tagged "Ship" exists, since Update reads its position every
 		// frame.
 		player = GameObject.FindGameObjectWithTag("Ship");
+		bridgeTut = PlayerPrefs.GetInt("bridgeTut");
 		//call ui
 		if(bridgeTut == 0){
 			TutorialAgain.ShowUI();
-			bridgeTut++;
 			PlayerPrefs.SetInt("bridgeTut",1);
 		 }
 	}

@@ -17,10 +17,10 @@ public class CrocAnimation : MonoBehaviour
 	{
 		player = GameObject.FindGameObjectWithTag("Ship");
 		anim = GetComponent<Animator>();
+		crocTut = PlayerPrefs.GetInt("crocTut");
 		if (crocTut == 0)
 		{
 			TutorialAgain.ShowUI();
-			crocTut++;
 			PlayerPrefs.SetInt("crocTut", 1);
 		}
 

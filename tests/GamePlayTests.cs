@@ -445,11 +445,11 @@ public class GamePlayTests
     public void BridgeCollapsesWhenTheShipHitsItAfterItsHint()
     {
         Play();
+        PlayerPrefs.SetInt("bridgeTut", 0);
         var bridge = Put("Bridge", 60);
         var hint = bridge.GetComponent<BridgePos>().tutorial;
         Engine.Run(0.1f);
         Assert.NotNull(TutorialAgain.instance);
-        bridge.GetComponent<BridgePos>().show = true;
         Engine.Run(2.1f);
         Assert.True(hint == null);
         var piece = bridge.GetComponentInChildren<Rigidbody>();
@@ -460,20 +460,30 @@ public class GamePlayTests
         Engine.Press(KeyCode.Escape);
         Engine.Run(0.1f);
         Assert.True(TutorialAgain.instance == null);
+
+        // The hints were seen and saved: a later bridge keeps its hint and opens no hints screen.
+        bridge = Put("Bridge", 150);
+        Engine.Run(3);
+        Assert.True(TutorialAgain.instance == null);
+        Assert.True(bridge.GetComponent<BridgePos>().tutorial != null);
     }
 
     [Fact]
     public void CrocodileAndWhaleAttackWhenTheShipComesNear()
     {
         Play();
+        PlayerPrefs.SetInt("crocTut", 0);
         var croc = Put("Crocodile", 100, 6, -2);
         var whale = Put("BlueWhale", 150, 8.9f, -1);
+        var hint = croc.GetComponent<CrocAnimation>().tutorial;
         Engine.Run(0.5f);
         Assert.False(croc.GetComponent<Animator>().GetBool("animate"));
+        Assert.Equal(1, PlayerPrefs.GetInt("crocTut"));
         Engine.Run(1);
         Assert.True(croc.GetComponent<Animator>().GetBool("animate"));
         Assert.Equal("CrocAttack", croc.GetComponent<AudioSource>().clip.name);
         Engine.Run(2);
+        Assert.True(hint == null);
         Assert.True(whale.GetComponent<Animator>().GetBool("AttackLeft"));
         Assert.False(whale.GetComponent<WhaleMovement>().enabled);
     }
