@@ -347,7 +347,7 @@ public class GenerateRiverObs : SpawnController {
 						}
 					}
 				}
-				if (MyPrefab.gameObject.tag == "Bridge")
+				if (MyPrefab1.gameObject.tag == "Bridge")
 				{
 					int a1= Random.Range (0,10);
 					if(a1 < 8)

@@ -143,10 +143,11 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void RiverRowsMoveEveryKeptMountainOutOfTheLanes()
+    public void RiverRowsTestEachObstacleOfAPairForItsOwnType()
     {
         Play();
         var river = (GenerateRiverObs)Track.forestSpawner;
+        var bridgeAndRock = new[] { Prefab("Bridge"), Prefab("Rock") };
         river._myPrefabs = new[] { Prefab("Mountain") };
         for (int i = 0; i < 20; i++)
             river.SpawnUnit(3000 + i * 200, 3200 + i * 200, Environment.Forest);
@@ -154,6 +155,15 @@ public class GamePlayTests
         var kept = Object.FindObjectsOfType<Unit>().Where(u => u.tag == "Mountain" && u.transform.position.z >= 3000).ToArray();
         Assert.NotEmpty(kept);
         Assert.DoesNotContain(kept, u => u.transform.position.y == -2);
+
+        // A rock beside a bridge is never taken for the bridge and removed.
+        river._myPrefabs = bridgeAndRock;
+        int Rocks() => Object.FindObjectsOfType<Unit>().Count(u => u.tag == "Rock" && u.transform.position.z >= 8000);
+        for (int i = 0; i < 20; i++)
+            river.SpawnUnit(8000 + i * 200, 8200 + i * 200, Environment.Forest);
+        int spawned = Rocks();
+        Engine.Frame();
+        Assert.Equal(spawned, Rocks());
     }
 
     [Fact]
