@@ -424,13 +424,13 @@ public GameObject ship;
         tempPos.y = 0.283f;
         ship.transform.position = tempPos;
 
-        var tempRotation = ship.transform.rotation;
+        var tempRotation = ship.transform.eulerAngles;
 
         tempRotation.x = 0;
         tempRotation.y = 180;
         tempRotation.z = 0;
 
-        ship.transform.rotation = tempRotation;
+        ship.transform.eulerAngles = tempRotation;
     }
 
     /// <summary>
