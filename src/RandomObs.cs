@@ -263,6 +263,8 @@ public class RandomObs : MonoBehaviour
                     branchPos.x = -7;
                     branch.transform.position = branchPos;
                     branch.transform.rotation = new Quaternion(0f, 183f, 153f, 0f);
+                    branch.SetActive(true);
+                    StartCoroutine(Delay());
                     if (branchPos.y > 1)
                     {
                         branchPos.y = 0.5f;
