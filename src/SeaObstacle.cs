@@ -975,8 +975,8 @@ public class SeaObstacle : SpawnController
             if (objectRandom == 8)
             {
                 // Random.Range(0, 7) gives 0 to 6. Cases 0 to 2 put one lighthouse in the left,
-                // centre or right lane. Case 3 puts two, on the right and on the left. A roll of 6
-                // places nothing.
+                // centre or right lane. Case 3 puts two, on the right and on the left; cases 4 and 5
+                // put one in the centre and one on the left or right. A roll of 6 places nothing.
                 int rand = Random.Range(0, 7);
                 if (rand == 0)
                 {
@@ -1064,12 +1064,14 @@ public class SeaObstacle : SpawnController
                     {
                         ligh.transform.localScale = new Vector3(35, 35, 35);
                     }
+                    lighh.transform.localScale = ligh.transform.localScale;
                 }
 
                 if (rand == 4)
                 {
                     GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
                     GameObject lighh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    ligh.transform.position = new Vector3(chooseX[1], 0.518f, z);
                     lighh.transform.position = new Vector3(chooseX[0], 0.518f, z);
                     int l = Random.Range(0, 3);
 
@@ -1085,12 +1087,14 @@ public class SeaObstacle : SpawnController
                     {
                         ligh.transform.localScale = new Vector3(35, 35, 35);
                     }
+                    lighh.transform.localScale = ligh.transform.localScale;
                 }
 
                 if (rand == 5)
                 {
                     GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
                     GameObject lighh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    ligh.transform.position = new Vector3(chooseX[1], 0.518f, z);
                     lighh.transform.position = new Vector3(chooseX[2], 0.518f, z);
                     int l = Random.Range(0, 3);
 
@@ -1106,6 +1110,7 @@ public class SeaObstacle : SpawnController
                     {
                         ligh.transform.localScale = new Vector3(35, 35, 35);
                     }
+                    lighh.transform.localScale = ligh.transform.localScale;
                 }
             }
 
