@@ -284,14 +284,11 @@ public class GenerateRiverObs : SpawnController {
 				}
 				if (MyPrefab.gameObject.tag == "Trees") 
 				{
-					// j still holds the lane from an earlier single-obstacle row, or 0 if no such
-					// row has run yet. So trees and barrels here are not moved to this row's
-					// lanes.
-					MyPrefab.transform.position = new Vector3 (j, -1.5f, z);
+					MyPrefab.transform.position = new Vector3 (chooseX[0], -1.5f, z);
 					MyPrefab.transform.eulerAngles = new Vector3 (-90f, 0, 0);
 				}
 				if(MyPrefab.gameObject.tag =="Barrel")
-					MyPrefab.transform.position = new Vector3 (j, -2f, z);
+					MyPrefab.transform.position = new Vector3 (chooseX[0], -2f, z);
 				if (MyPrefab1.gameObject.tag == "Bridge") 
 				{
 					int a1= Random.Range (0,10);
@@ -379,11 +376,11 @@ public class GenerateRiverObs : SpawnController {
 				}
 				if (MyPrefab1.gameObject.tag == "Trees")
 				{
-					MyPrefab1.transform.position = new Vector3 (j, -1.5f, z);
+					MyPrefab1.transform.position = new Vector3 (chooseX[1], -1.5f, z);
 					MyPrefab1.transform.eulerAngles = new Vector3 (-90f, 0, 0);
 				}
 				if(MyPrefab1.gameObject.tag =="Barrel")
-					MyPrefab1.transform.position = new Vector3 (j, -2f, z);
+					MyPrefab1.transform.position = new Vector3 (chooseX[1], -2f, z);
 				k = Random.Range (0, 2);
 				if (k == 0)
 				{
@@ -400,10 +397,10 @@ public class GenerateRiverObs : SpawnController {
 
 			}
 			// Row type 2 has no obstacle. With l equal to 2 it places a power-up from the second
-			// list in a random lane. z is whatever was last set, which is this row's position only
-			// if an earlier branch ran in this call.
+			// list in a random lane of this row.
 			if (i == 2)
 			{
+				z = a;
 				if(l == 2)
 				{
 				GameObject MyPowerUp = Instantiate (_myPowerUps1 [RandomNumber2 ()], new Vector3 (chooseX [Random.Range (0, chooseX.Length)], 0.7f, z), Quaternion.identity) as GameObject;
