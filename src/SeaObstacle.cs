@@ -99,7 +99,7 @@ public class SeaObstacle : SpawnController
             // types 3 and 4. The lighthouse block declares its own l, so this roll is never
             // changed after this line.
             l = Random.Range(0, 4);
-            int magShieldly = Random.Range(0, 5);
+            int bonusPattern = Random.Range(0, 5);
 
             if (objectRandom == 0)
             {
@@ -133,33 +133,33 @@ public class SeaObstacle : SpawnController
                             // the obstacle's lane, 1 in both outer lanes, 2 in centre and right, 3
                             // in centre and left, 4 in all three lanes. Every bonus row in this
                             // method uses these same five patterns.
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -172,33 +172,33 @@ public class SeaObstacle : SpawnController
                         {
                             // A Shield gets the same five patterns built from random obstacles
                             // instead of coins. Pattern 4 therefore leaves no open lane at z + 5.
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -218,33 +218,33 @@ public class SeaObstacle : SpawnController
                         GameObject power = Instantiate(powerups[RandomNumber1()], new Vector3(chooseX[2], 0.7f, z), Quaternion.identity) as GameObject;
                         if (power.gameObject.tag == "Magnet" || power.gameObject.tag == "Multiplier")
                         {
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -255,33 +255,33 @@ public class SeaObstacle : SpawnController
                         }
                         else if (power.gameObject.tag == "Shield")
                         {
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -301,33 +301,33 @@ public class SeaObstacle : SpawnController
                         GameObject power = Instantiate(powerups[RandomNumber1()], new Vector3(chooseX[1], 0.7f, z), Quaternion.identity) as GameObject;
                         if (power.gameObject.tag == "Magnet" || power.gameObject.tag == "Multiplier")
                         {
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -338,33 +338,33 @@ public class SeaObstacle : SpawnController
                         }
                         else if (power.gameObject.tag == "Shield")
                         {
-                            magShieldly = Random.Range(0, 5);
-                            if (magShieldly == 0)
+                            bonusPattern = Random.Range(0, 5);
+                            if (bonusPattern == 0)
                             {
 
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                             }
 
-                            if (magShieldly == 1)
+                            if (bonusPattern == 1)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 2)
+                            if (bonusPattern == 2)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 3)
+                            if (bonusPattern == 3)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
-                            if (magShieldly == 4)
+                            if (bonusPattern == 4)
                             {
                                 GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -444,33 +444,33 @@ public class SeaObstacle : SpawnController
 
 
 
-                                magShieldly = Random.Range(0, 5);
-                                if (magShieldly == 0)
+                                bonusPattern = Random.Range(0, 5);
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -481,34 +481,34 @@ public class SeaObstacle : SpawnController
 
                             else if (power.gameObject.tag == "Shield")
                             {
-                                magShieldly = Random.Range(0, 5);
+                                bonusPattern = Random.Range(0, 5);
 
-                                if (magShieldly == 0)
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -572,33 +572,33 @@ public class SeaObstacle : SpawnController
                             {
 
 
-                                magShieldly = Random.Range(0, 5);
-                                if (magShieldly == 0)
+                                bonusPattern = Random.Range(0, 5);
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -609,35 +609,35 @@ public class SeaObstacle : SpawnController
 
                             else if (power.gameObject.tag == "Shield")
                             {
-                                magShieldly = Random.Range(0, 5);
+                                bonusPattern = Random.Range(0, 5);
 
 
-                                if (magShieldly == 0)
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -691,33 +691,33 @@ public class SeaObstacle : SpawnController
 
 
 
-                                magShieldly = Random.Range(0, 5);
-                                if (magShieldly == 0)
+                                bonusPattern = Random.Range(0, 5);
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -729,33 +729,33 @@ public class SeaObstacle : SpawnController
                             else if (power.gameObject.tag == "Shield")
                             {
 
-                                magShieldly = Random.Range(0, 5);
-                                if (magShieldly == 0)
+                                bonusPattern = Random.Range(0, 5);
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -780,33 +780,33 @@ public class SeaObstacle : SpawnController
                             {
 
 
-                                magShieldly = Random.Range(0, 5);
-                                if (magShieldly == 0)
+                                bonusPattern = Random.Range(0, 5);
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(coins, new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -818,34 +818,34 @@ public class SeaObstacle : SpawnController
                             else if (power.gameObject.tag == "Shield")
                             {
 
-                                magShieldly = Random.Range(0, 5);
+                                bonusPattern = Random.Range(0, 5);
 
-                                if (magShieldly == 0)
+                                if (bonusPattern == 0)
                                 {
 
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(randomx, 0.7f, z + 5), Quaternion.identity) as GameObject;
 
                                 }
 
-                                if (magShieldly == 1)
+                                if (bonusPattern == 1)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 2)
+                                if (bonusPattern == 2)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 3)
+                                if (bonusPattern == 3)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
-                                if (magShieldly == 4)
+                                if (bonusPattern == 4)
                                 {
                                     GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
                                     GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
@@ -953,7 +953,7 @@ public class SeaObstacle : SpawnController
 
                 if (iceber.gameObject.tag == "Iceberg")
                 {
-                    magShieldly = Random.Range(0, 10);
+                    bonusPattern = Random.Range(0, 10);
                     int ber = Random.Range(0, 2);
                     if (ber == 0)
                     {
