@@ -62,9 +62,7 @@ public class SeaObstacle : SpawnController
     public override void CreatePrefab(float stPos, float endPos)
     {
         float Zpos = stPos;
-        // Lane x positions: index 0 is left (-6), 1 is centre (0), 2 is right (6). The bonus rows
-        // below write these numbers as literals, so moving a lane here also means changing those
-        // literals.
+        // Lane x positions: index 0 is left (-6), 1 is centre (0), 2 is right (6).
         chooseX = new float[3] { -6, 0, 6 };
 
         // At most ten rows per call, whatever the length of the stretch. With 65 to 69 between
@@ -116,7 +114,7 @@ public class SeaObstacle : SpawnController
                 // Row type 0: an obstacle in lane randomx, a coin in a second lane, and, when l is
                 // 0, a power-up in the third. Each lane holds at most one object at z. The three
                 // lane cases differ only in where the coin and the power-up go.
-                if (randomx == -6)
+                if (randomx == chooseX[0])
                 {
                     // Left obstacle: coin in the centre, power-up on the right.
                     GameObject coin = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z), Quaternion.identity) as GameObject;
@@ -143,27 +141,27 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
 
@@ -182,34 +180,34 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
                         }
                     }
                 }
 
                 // Centre obstacle: coin on the left, power-up on the right.
-                if (randomx == 0)
+                if (randomx == chooseX[1])
                 {
                     GameObject coin = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z), Quaternion.identity) as GameObject;
 
@@ -228,27 +226,27 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
 
@@ -265,34 +263,34 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
                         }
                     }
                 }
 
                 // Right obstacle: coin on the left, power-up in the centre.
-                if (randomx == 6)
+                if (randomx == chooseX[2])
                 {
                     GameObject coin = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z), Quaternion.identity) as GameObject;
 
@@ -311,27 +309,27 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
 
@@ -348,27 +346,27 @@ public class SeaObstacle : SpawnController
 
                             if (bonusPattern == 1)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 2)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 3)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
 
                             if (bonusPattern == 4)
                             {
-                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                             }
                         }
                     }
@@ -385,7 +383,7 @@ public class SeaObstacle : SpawnController
                 {
                     ob.transform.eulerAngles = new Vector3(0, -180, 0);
                 }
-                if (randomx == -6)
+                if (randomx == chooseX[0])
                 {
                     // Left obstacle. 0: obstacle centre, coin right. 1: obstacle right, coin
                     // centre. 2: obstacle right, power-up centre. 3: obstacle centre, power-up
@@ -454,27 +452,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                             }
@@ -492,33 +490,33 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
                             }
                         }
                     }
                 }
-                else if (randomx == 0)
+                else if (randomx == chooseX[1])
                 {
                     // Centre obstacle. 0: obstacle left, coin right. 1: obstacle right, coin left.
                     // 2: obstacle right, power-up left with no bonus row. 3: obstacle left,
@@ -582,27 +580,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                             }
@@ -621,27 +619,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
                             }
                         }
@@ -649,7 +647,7 @@ public class SeaObstacle : SpawnController
 
                 }
 
-                else if (randomx == 6)
+                else if (randomx == chooseX[2])
                 {
                     // Right obstacle. 0: obstacle left, coin centre. 1: obstacle centre, coin
                     // left. 2: obstacle centre, power-up left. 3: obstacle left, power-up centre.
@@ -701,27 +699,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                             }
@@ -739,27 +737,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
                             }
                         }
@@ -790,27 +788,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(coins, new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(coins, new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(coins, new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(coins, new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(coins, new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(coins, new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                             }
@@ -829,27 +827,27 @@ public class SeaObstacle : SpawnController
 
                                 if (bonusPattern == 1)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 2)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 3)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
 
                                 if (bonusPattern == 4)
                                 {
-                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z + 5), Quaternion.identity) as GameObject;
-                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin2 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z + 5), Quaternion.identity) as GameObject;
+                                    GameObject coin3 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z + 5), Quaternion.identity) as GameObject;
                                 }
                             }
                         }
@@ -861,19 +859,19 @@ public class SeaObstacle : SpawnController
             // row in 18 (1/9 × 1/2). It is the only row type with no open lane at its own z.
             if (objectRandom == 2 && l < 2)
             {
-                GameObject obss = Instantiate(obs[RandomNumber()], new Vector3(-6, 0.7f, z), Quaternion.identity) as GameObject;
+                GameObject obss = Instantiate(obs[RandomNumber()], new Vector3(chooseX[0], 0.7f, z), Quaternion.identity) as GameObject;
                 if (obss.gameObject.tag == "Shark")
                 {
                     obss.transform.eulerAngles = new Vector3(0, -180, 0);
                 }
 
-                GameObject obsmm = Instantiate(obs[RandomNumber()], new Vector3(0, 0.7f, z), Quaternion.identity) as GameObject;
+                GameObject obsmm = Instantiate(obs[RandomNumber()], new Vector3(chooseX[1], 0.7f, z), Quaternion.identity) as GameObject;
                 if (obsmm.gameObject.tag == "Shark")
                 {
                     obsmm.transform.eulerAngles = new Vector3(0, -180, 0);
                 }
 
-                GameObject obss1 = Instantiate(obs[RandomNumber()], new Vector3(6, 0.7f, z), Quaternion.identity) as GameObject;
+                GameObject obss1 = Instantiate(obs[RandomNumber()], new Vector3(chooseX[2], 0.7f, z), Quaternion.identity) as GameObject;
                 if (obss1.gameObject.tag == "Shark")
                 {
                     obss1.transform.eulerAngles = new Vector3(0, -180, 0);
@@ -935,7 +933,7 @@ public class SeaObstacle : SpawnController
                     int rand = Random.Range(1, 5);
                     if (rand == 3)
                     {
-                        seaAni.transform.position = new Vector3(0, -1.5f, z);
+                        seaAni.transform.position = new Vector3(chooseX[1], -1.5f, z);
                         seaAni.transform.localEulerAngles = new Vector3(0, 180, 0);
                     }
                     else
