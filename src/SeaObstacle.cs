@@ -91,7 +91,7 @@ public class SeaObstacle : SpawnController
             // Random.Range with int bounds excludes the max, so the index is 0 to 2. randomx is
             // always exactly -6, 0 or 6, taken straight from chooseX and never computed, so the ==
             // tests below match exactly one lane.
-            float randomx = chooseX[(int)Random.Range(0, chooseX.Length)];
+            float randomx = chooseX[Random.Range(0, chooseX.Length)];
             // Row roll, 0 to 3. It is shared by several branches: 0 adds a power-up in rows of
             // type 0 and 1, below 2 allows the wall of type 2, and exactly 2 allows the pickups of
             // types 3 and 4. The lighthouse block declares its own l, so this roll is never
