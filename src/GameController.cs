@@ -130,22 +130,22 @@ public GameObject ship;
 					// scales: 25, 30 or 35.
 					if(_myPrefab.gameObject.tag=="LightTower"){
 						_myPrefab.transform.position = new Vector3(chooseX[0],0.518f,z);
-						int rL = UnityEngine.Random.Range(0,3);
-						if(rL == 0){
+						int scaleRoll = UnityEngine.Random.Range(0,3);
+						if(scaleRoll == 0){
 							_myPrefab.transform.localScale = new Vector3(25,25,25);	
 						}
-						if(rL == 1){
+						if(scaleRoll == 1){
 							_myPrefab.transform.localScale = new Vector3(30,30,30);	
 						}
-						if(rL == 2){
+						if(scaleRoll == 2){
 							_myPrefab.transform.localScale = new Vector3(35,35,35);	
 						}
 					}
 					
 					if(_myPrefab.gameObject.tag=="Octopus"){
-						// oCt is 1 or 2, so about half the octopuses are kept, centred and turned
-						// to face back. The rest are removed straight away.
-						int oCt = UnityEngine.Random.Range(1,3);if(oCt==1){
+						// octopusRoll is 1 or 2, so about half the octopuses are kept, centred and
+						// turned to face back. The rest are removed straight away.
+						int octopusRoll = UnityEngine.Random.Range(1,3);if(octopusRoll==1){
 							_myPrefab.transform.position = new Vector3(0f,-1.5f,z);
 							_myPrefab.transform.localEulerAngles = new Vector3(0f,180f,0f);
 						}
@@ -154,12 +154,12 @@ public GameObject ship;
 						}
 					}							
 					if(_myPrefab.gameObject.tag=="BlueWhale"){
-						// bW is 1..6. Only 1 and 2 keep the whale, placing it at X 8.9 or -8.9.
-						// That keeps about a third of the whales.
-						int bW = UnityEngine.Random.Range(1,7);if(bW==1){
+						// whaleRoll is 1..6. Only 1 and 2 keep the whale, placing it at X 8.9 or
+						// -8.9. That keeps about a third of the whales.
+						int whaleRoll = UnityEngine.Random.Range(1,7);if(whaleRoll==1){
 							_myPrefab.transform.position = new Vector3(8.9f, -1f, z);
 						}	
-						else if(bW==2){
+						else if(whaleRoll==2){
 							_myPrefab.transform.position = new Vector3(-8.9f,-1f,z);
 						}	
 						else{
@@ -171,14 +171,14 @@ public GameObject ship;
 					}
 					if(_myPrefab.gameObject.tag=="Iceberg"){
 						// Values 0..5 remove the iceberg, and values 7..9 move it to X -9 or 9.
-						int iCeB = UnityEngine.Random.Range(0,10);
-						if(iCeB<6){
+						int icebergRoll = UnityEngine.Random.Range(0,10);
+						if(icebergRoll<6){
 							Destroy(_myPrefab,0f);
 						}
-						if(iCeB>6){
-							int iCeB1 = UnityEngine.Random.Range(0,2);if(iCeB1 == 0){
+						if(icebergRoll>6){
+							int icebergSide = UnityEngine.Random.Range(0,2);if(icebergSide == 0){
 								_myPrefab.transform.position = new Vector3(-9f, 0.5f, z);						
-							}if(iCeB1 == 1){
+							}if(icebergSide == 1){
 								_myPrefab.transform.position = new Vector3(9f, 0.5f, z);						
 							}
 						}
@@ -186,11 +186,11 @@ public GameObject ship;
 					if(_myPrefab.gameObject.tag=="bomb"){
 						_myPrefab.transform.position = new Vector3(j,0.15f,z);
 					}if(_myPrefab.gameObject.tag=="Shark"){
-						int sHk = UnityEngine.Random.Range(0,2);
-						if(sHk == 0){
+						int sharkSide = UnityEngine.Random.Range(0,2);
+						if(sharkSide == 0){
 							_myPrefab.transform.position = new Vector3(4.78f,1, z);
 							_myPrefab.transform.eulerAngles = new Vector3(-2.6414f,-180,0);
-						}if(sHk == 1){
+						}if(sharkSide == 1){
 							_myPrefab.transform.position = new Vector3(-4.78f,1, z);
 							_myPrefab.transform.eulerAngles = new Vector3(-2.6414f,-180,0);
 						}
@@ -251,14 +251,14 @@ public GameObject ship;
 					
 					if(_myPrefab.gameObject.tag=="LightTower"){
 						_myPrefab.transform.position = new Vector3(chooseX[0],0.518f,z);
-						int rL = UnityEngine.Random.Range(0,3);
-						if(rL == 0){
+						int scaleRoll = UnityEngine.Random.Range(0,3);
+						if(scaleRoll == 0){
 							_myPrefab.transform.localScale = new Vector3(25,25,25);	
 						}
-						if(rL == 1){
+						if(scaleRoll == 1){
 							_myPrefab.transform.localScale = new Vector3(30,30,30);	
 						}
-						if(rL == 2){
+						if(scaleRoll == 2){
 							_myPrefab.transform.localScale = new Vector3(35,35,35);	
 						}
 					}		
@@ -278,14 +278,14 @@ public GameObject ship;
 					}	
 					if(_myPrefab1.gameObject.tag=="LightTower"){
 						_myPrefab1.transform.position = new Vector3(chooseX[1],0.518f,z);
-						int rL1 = UnityEngine.Random.Range(0,3);
-						if(rL1 == 0){
+						int scaleRoll1 = UnityEngine.Random.Range(0,3);
+						if(scaleRoll1 == 0){
 							_myPrefab1.transform.localScale = new Vector3(3,3,3);	
 						}
-						if(rL1 == 1){
+						if(scaleRoll1 == 1){
 							_myPrefab1.transform.localScale = new Vector3(4,4,4);	
 						}
-						if(rL1 == 2){
+						if(scaleRoll1 == 2){
 							_myPrefab1.transform.localScale = new Vector3(5,5,5);	
 						}
 					}
@@ -323,14 +323,14 @@ public GameObject ship;
 					
 					if(_myPrefab.gameObject.tag=="LightTower"){
 						_myPrefab.transform.position = new Vector3(chooseX[1],0.518f,z);
-						int rL = UnityEngine.Random.Range(0,3);
-						if(rL == 0){
+						int scaleRoll = UnityEngine.Random.Range(0,3);
+						if(scaleRoll == 0){
 							_myPrefab.transform.localScale = new Vector3(3,3,3);	
 						}
-						if(rL == 1){
+						if(scaleRoll == 1){
 							_myPrefab.transform.localScale = new Vector3(4,4,4);	
 						}
-						if(rL == 2){
+						if(scaleRoll == 2){
 							_myPrefab.transform.localScale = new Vector3(5,5,5);	
 						}
 					}								
@@ -342,14 +342,14 @@ public GameObject ship;
 					}
 					if(_myPrefab1.gameObject.tag=="LightTower"){
 						_myPrefab1.transform.position = new Vector3(chooseX[2],0.518f,z);
-						int rL1 = UnityEngine.Random.Range(0,3);
-						if(rL1 == 0){
+						int scaleRoll1 = UnityEngine.Random.Range(0,3);
+						if(scaleRoll1 == 0){
 							_myPrefab1.transform.localScale = new Vector3(3,3,3);	
 						}
-						if(rL1 == 1){
+						if(scaleRoll1 == 1){
 							_myPrefab1.transform.localScale = new Vector3(4,4,4);	
 						}
-						if(rL1 == 2){
+						if(scaleRoll1 == 2){
 							_myPrefab1.transform.localScale = new Vector3(5,5,5);	
 						}
 					}
