@@ -129,23 +129,23 @@ public class RandomObs : MonoBehaviour
             {
                 Thunder.SetActive(true);
                 lit = true;
-                Vector3 v1 = transform.position;
-                v1.z = transform.position.z;
-                Vector3 v2 = Thunder.transform.position;
-                Vector3 v3 = waterSplash.transform.position;
-                v3.y = 44f;
+                Vector3 shipPos = transform.position;
+                shipPos.z = transform.position.z;
+                Vector3 thunderPos = Thunder.transform.position;
+                Vector3 splashPos = waterSplash.transform.position;
+                splashPos.y = 44f;
                 // The strike lands 80 units ahead of this object along z, in a randomly chosen
                 // lane. The splash takes the same x and z at a height of 44.
-                v2.z = v1.z + 80;
-                v2.x = chooseX[Random.Range(0, chooseX.Length)];
-                v3.x = v2.x;
-                v3.z = v2.z;
+                thunderPos.z = shipPos.z + 80;
+                thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
+                splashPos.x = thunderPos.x;
+                splashPos.z = thunderPos.z;
                 // Outer-lane strikes place a branch 160 units ahead at a height of 15. The middle
                 // lane never gets a branch.
-                if (v2.x == -6)
+                if (thunderPos.x == -6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 160;
+                    branchPos.z = shipPos.z + 160;
                     branchPos.y = 15;
                     branchPos.x = -7;
                     branch.transform.position = branchPos;
@@ -161,10 +161,10 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (v2.x == 6)
+                if (thunderPos.x == 6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 160;
+                    branchPos.z = shipPos.z + 160;
                     branchPos.y = 15;
                     branchPos.x = 7;
                     branch.transform.position = branchPos;
@@ -176,8 +176,8 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                Thunder.transform.position = v2;
-                waterSplash.transform.position = v3;
+                Thunder.transform.position = thunderPos;
+                waterSplash.transform.position = splashPos;
                 waterSplash.SetActive(true);
                 // The two coroutines overlap. The flicker stops after 2 seconds, while the bolt,
                 // splash and branch are hidden after 10 seconds.
@@ -192,21 +192,21 @@ public class RandomObs : MonoBehaviour
             {
                 Thunder.SetActive(true);
                 lit = true;
-                Vector3 v1 = transform.position;
-                v1.z = transform.position.z;
-                Vector3 v2 = Thunder.transform.position;
-                Vector3 v3 = waterSplash.transform.position;
-                v3.y = 44f;
-                v2.z = v1.z + 80;
-                v2.x = chooseX[Random.Range(0, chooseX.Length)];
-                v3.x = v2.x;
-                v3.z = v2.z;
-                if (v2.x == -6)
+                Vector3 shipPos = transform.position;
+                shipPos.z = transform.position.z;
+                Vector3 thunderPos = Thunder.transform.position;
+                Vector3 splashPos = waterSplash.transform.position;
+                splashPos.y = 44f;
+                thunderPos.z = shipPos.z + 80;
+                thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
+                splashPos.x = thunderPos.x;
+                splashPos.z = thunderPos.z;
+                if (thunderPos.x == -6)
                 {
                     Vector3 branchPos = branch.transform.position;
                     // In this environment the branch is repositioned 80 units ahead but never
                     // activated or dropped, and Update keeps it hidden.
-                    branchPos.z = v1.z + 80;
+                    branchPos.z = shipPos.z + 80;
                     branchPos.y = 15;
                     branchPos.x = -7;
                     branch.transform.position = branchPos;
@@ -217,10 +217,10 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (v2.x == 6)
+                if (thunderPos.x == 6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 80;
+                    branchPos.z = shipPos.z + 80;
                     branchPos.y = 15;
                     branchPos.x = 7;
                     branch.transform.position = branchPos;
@@ -230,8 +230,8 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                Thunder.transform.position = v2;
-                waterSplash.transform.position = v3;
+                Thunder.transform.position = thunderPos;
+                waterSplash.transform.position = splashPos;
                 waterSplash.SetActive(true);
                 StartCoroutine("DisplayThunder");
                 SoundController.PlaySound("Thunder", Thunder.GetComponent<AudioSource>());
@@ -246,19 +246,19 @@ public class RandomObs : MonoBehaviour
             {
                 Thunder.SetActive(true);
                 lit = true;
-                Vector3 v1 = transform.position;
-                v1.z = transform.position.z;
-                Vector3 v2 = Thunder.transform.position;
-                Vector3 v3 = waterSplash.transform.position;
-                v3.y = 44f;
-                v2.z = v1.z + 80;
-                v2.x = chooseX[Random.Range(0, chooseX.Length)];
-                v3.x = v2.x;
-                v3.z = v2.z;
-                if (v2.x == -6)
+                Vector3 shipPos = transform.position;
+                shipPos.z = transform.position.z;
+                Vector3 thunderPos = Thunder.transform.position;
+                Vector3 splashPos = waterSplash.transform.position;
+                splashPos.y = 44f;
+                thunderPos.z = shipPos.z + 80;
+                thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
+                splashPos.x = thunderPos.x;
+                splashPos.z = thunderPos.z;
+                if (thunderPos.x == -6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 160;
+                    branchPos.z = shipPos.z + 160;
                     branchPos.y = 15;
                     branchPos.x = -7;
                     branch.transform.position = branchPos;
@@ -270,10 +270,10 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (v2.x == 6)
+                if (thunderPos.x == 6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 160;
+                    branchPos.z = shipPos.z + 160;
                     branchPos.y = 15;
                     branchPos.x = 7;
                     branch.transform.position = branchPos;
@@ -285,8 +285,8 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                Thunder.transform.position = v2;
-                waterSplash.transform.position = v3;
+                Thunder.transform.position = thunderPos;
+                waterSplash.transform.position = splashPos;
                 waterSplash.SetActive(true);
                 StartCoroutine("DisplayThunder");
                 SoundController.PlaySound("Thunder", Thunder.GetComponent<AudioSource>());
@@ -299,19 +299,19 @@ public class RandomObs : MonoBehaviour
             {
                 Thunder.SetActive(true);
                 lit = true;
-                Vector3 v1 = transform.position;
-                v1.z = transform.position.z;
-                Vector3 v2 = Thunder.transform.position;
-                Vector3 v3 = waterSplash.transform.position;
-                v3.y = 44f;
-                v2.z = v1.z + 80;
-                v2.x = chooseX[Random.Range(0, chooseX.Length)];
-                v3.x = v2.x;
-                v3.z = v2.z;
-                if (v2.x == -6)
+                Vector3 shipPos = transform.position;
+                shipPos.z = transform.position.z;
+                Vector3 thunderPos = Thunder.transform.position;
+                Vector3 splashPos = waterSplash.transform.position;
+                splashPos.y = 44f;
+                thunderPos.z = shipPos.z + 80;
+                thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
+                splashPos.x = thunderPos.x;
+                splashPos.z = thunderPos.z;
+                if (thunderPos.x == -6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 80;
+                    branchPos.z = shipPos.z + 80;
                     branchPos.y = 15;
                     branchPos.x = -7;
                     branch.transform.position = branchPos;
@@ -320,10 +320,10 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (v2.x == 6)
+                if (thunderPos.x == 6)
                 {
                     Vector3 branchPos = branch.transform.position;
-                    branchPos.z = v1.z + 80;
+                    branchPos.z = shipPos.z + 80;
                     branchPos.y = 15;
                     branchPos.x = 7;
                     branch.transform.position = branchPos;
@@ -333,8 +333,8 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                Thunder.transform.position = v2;
-                waterSplash.transform.position = v3;
+                Thunder.transform.position = thunderPos;
+                waterSplash.transform.position = splashPos;
                 waterSplash.SetActive(true);
                 StartCoroutine("DisplayThunder");
                 SoundController.PlaySound("Thunder", Thunder.GetComponent<AudioSource>());
