@@ -142,7 +142,7 @@ public class RandomObs : MonoBehaviour
                 splashPos.z = thunderPos.z;
                 // Outer-lane strikes place a branch 160 units ahead at a height of 15. The middle
                 // lane never gets a branch.
-                if (thunderPos.x == -6)
+                if (thunderPos.x == chooseX[0])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 160;
@@ -161,7 +161,7 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (thunderPos.x == 6)
+                if (thunderPos.x == chooseX[2])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 160;
@@ -201,7 +201,7 @@ public class RandomObs : MonoBehaviour
                 thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
                 splashPos.x = thunderPos.x;
                 splashPos.z = thunderPos.z;
-                if (thunderPos.x == -6)
+                if (thunderPos.x == chooseX[0])
                 {
                     Vector3 branchPos = branch.transform.position;
                     // In this environment the branch is repositioned 80 units ahead but never
@@ -217,7 +217,7 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (thunderPos.x == 6)
+                if (thunderPos.x == chooseX[2])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 80;
@@ -255,7 +255,7 @@ public class RandomObs : MonoBehaviour
                 thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
                 splashPos.x = thunderPos.x;
                 splashPos.z = thunderPos.z;
-                if (thunderPos.x == -6)
+                if (thunderPos.x == chooseX[0])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 160;
@@ -270,7 +270,7 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (thunderPos.x == 6)
+                if (thunderPos.x == chooseX[2])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 160;
@@ -308,7 +308,7 @@ public class RandomObs : MonoBehaviour
                 thunderPos.x = chooseX[Random.Range(0, chooseX.Length)];
                 splashPos.x = thunderPos.x;
                 splashPos.z = thunderPos.z;
-                if (thunderPos.x == -6)
+                if (thunderPos.x == chooseX[0])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 80;
@@ -320,7 +320,7 @@ public class RandomObs : MonoBehaviour
                         branchPos.y = 0.5f;
                     }
                 }
-                if (thunderPos.x == 6)
+                if (thunderPos.x == chooseX[2])
                 {
                     Vector3 branchPos = branch.transform.position;
                     branchPos.z = shipPos.z + 80;
