@@ -344,19 +344,15 @@ public class RandomObs : MonoBehaviour
     }
 
     /// <summary>
-    /// Rand is fixed at 0, so every call shows the storm and plays rain.
+    /// Every call shows the storm and plays rain.
     /// </summary>
     void Rain()
     {
-        int Rand = 0;
-        if (Rand == 0)
-        {
-            Storm.SetActive(true);
-            SoundController.PlaySound("Rain", Storm.GetComponent<AudioSource>());
-            // The storm stays visible for 15 seconds. The rain timer resets to 20, so there is a
-            // roughly 4 second gap before the next rain.
-            StartCoroutine("DisplayRain");
-        }
+        Storm.SetActive(true);
+        SoundController.PlaySound("Rain", Storm.GetComponent<AudioSource>());
+        // The storm stays visible for 15 seconds. The rain timer resets to 20, so there is a
+        // roughly 4 second gap before the next rain.
+        StartCoroutine("DisplayRain");
     }
 
     IEnumerator DisplayIntensity()
