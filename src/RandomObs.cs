@@ -15,8 +15,8 @@ public class RandomObs : MonoBehaviour
     public GameObject waterSplash;
     public GameObject branch;
     bool fall;
-    ShipMovement sea;
-    Dolphin pow;
+    ShipMovement ship;
+    Dolphin dolphin;
     float speedFactor;
     float[] chooseX;
 
@@ -30,8 +30,8 @@ public class RandomObs : MonoBehaviour
 
     private void Start()
     {
-        pow = GetComponent<Dolphin>();
-        sea = GetComponent<ShipMovement>();
+        dolphin = GetComponent<Dolphin>();
+        ship = GetComponent<ShipMovement>();
         sun.GetComponent<Light>().intensity = 1.29f;
         // Lane x positions. The branch spawns one unit outside the outer lanes, at -7 or 7.
         chooseX = new float[3] { -6, 0, 6 };
