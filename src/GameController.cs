@@ -302,18 +302,16 @@ public GameObject ship;
 					if(_myPrefab1.gameObject.tag=="Barrel"){
 						_myPrefab1.transform.position = new Vector3(chooseX[1],0.15f,z);
 					}
-					if(true){
-						// k and l are drawn again here. A coin set appears half the time. A
-						// power-up appears only when there is no coin set and l is 0, which is 1
-						// in 6 of those rows.
-						k = UnityEngine.Random.Range(0,2);
-						if(k == 0){
-							var newCoin = Instantiate(coinset1, new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;
-						}
-						l =  UnityEngine.Random.Range(0,6);
-						if(k == 1 && l == 0){
-						var newPowDir = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;	
-						}
+					// k and l are drawn again here. A coin set appears half the time. A
+					// power-up appears only when there is no coin set and l is 0, which is 1
+					// in 6 of those rows.
+					k = UnityEngine.Random.Range(0,2);
+					if(k == 0){
+						var newCoin = Instantiate(coinset1, new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;
+					}
+					l =  UnityEngine.Random.Range(0,6);
+					if(k == 1 && l == 0){
+					var newPowDir = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;	
 					}
 				}
 				if(i == 2){
@@ -371,15 +369,13 @@ public GameObject ship;
 					if(_myPrefab1.gameObject.tag=="bomb"){
 						_myPrefab1.transform.position = new Vector3(chooseX[2],0.15f,z);
 					}
-					if(true){
-						k = UnityEngine.Random.Range(0,2);
-						if(k == 0){
-							var newCoin = Instantiate(coinset1, new Vector3 (chooseX[0], 0.35f, z), Quaternion.identity) as GameObject;
-						}
-						l =  UnityEngine.Random.Range(0,6);
-						if(k == 1 && l == 0){
-						var newPowLeft = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[0], 0.35f, z), Quaternion.identity) as GameObject;	
-						}
+					k = UnityEngine.Random.Range(0,2);
+					if(k == 0){
+						var newCoin = Instantiate(coinset1, new Vector3 (chooseX[0], 0.35f, z), Quaternion.identity) as GameObject;
+					}
+					l =  UnityEngine.Random.Range(0,6);
+					if(k == 1 && l == 0){
+					var newPowLeft = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[0], 0.35f, z), Quaternion.identity) as GameObject;	
 					}
 				}
 				if(i== 3){
@@ -393,15 +389,14 @@ public GameObject ship;
 						_myPrefab1.transform.position = new Vector3(j,0.518f,z);
 					}
 					
-					if(true){
-						k = UnityEngine.Random.Range(0,2);
-						if(k == 0){
-							var newCoin = Instantiate(coinset1, new Vector3 (chooseX[1], 0.35f, z), Quaternion.identity) as GameObject;
-						}
-						l =  UnityEngine.Random.Range(0,6);
-						if(k == 1 && l == 0){
-						var newPowS = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[1], 0.35f, z), Quaternion.identity) as GameObject;	
-						}}
+					k = UnityEngine.Random.Range(0,2);
+					if(k == 0){
+						var newCoin = Instantiate(coinset1, new Vector3 (chooseX[1], 0.35f, z), Quaternion.identity) as GameObject;
+					}
+					l =  UnityEngine.Random.Range(0,6);
+					if(k == 1 && l == 0){
+					var newPowS = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[1], 0.35f, z), Quaternion.identity) as GameObject;	
+					}
 				}
 				if(i== 4 && l == 0){
 					z = spawnZ;
