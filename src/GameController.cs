@@ -100,7 +100,7 @@ public GameObject ship;
 		float spawnZ = stPos;
 
         // Lanes are reset to -6, 0 and 6 on every call. The coin checks below compare j against
-        // these exact values, so they only match because j is picked from this array.
+        // these entries, so they only match because j is picked from this array.
         chooseX = new float[3];
 		chooseX[0] = -6f;
 		chooseX[1] = 0;
@@ -203,14 +203,14 @@ public GameObject ship;
 					}
 					// A coin set goes in the obstacle's own lane, one unit before it. When l is 0,
 					// a power-up also goes in the lane on the far side.
-					if(j== -6f){
+					if(j == chooseX[0]){
 						z = spawnZ;
 						var newCoin = Instantiate(coinset2, new Vector3 (chooseX[0], 0.35f, z-1), Quaternion.identity) as GameObject;
 						if(l == 0){
 						var newPow = Instantiate(_myPowerUps[RandomNumber1()], new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;
 						newPow.transform.localScale = new Vector3(30,30,30);
 						}
-                    } else if (j == 0f){
+                    } else if (j == chooseX[1]){
 						// k picks the coin layout for a centre obstacle: 0 puts coins on the left,
 						// 1 on the right, and 2 on both sides with no power-up.
 						k = UnityEngine.Random.Range(0,3);
@@ -235,7 +235,7 @@ public GameObject ship;
 							var newCoin = Instantiate(coinset1, new Vector3 (chooseX[0], 0.35f, z), Quaternion.identity) as GameObject;
 							var newCoin1 = Instantiate(coinset1, new Vector3 (chooseX[2], 0.35f, z), Quaternion.identity) as GameObject;
 						}
-                    } else if (j == 6f){
+                    } else if (j == chooseX[2]){
 						z = spawnZ;
 						var newCoin = Instantiate(coinset3, new Vector3 (chooseX[2], 0.35f, z-1), Quaternion.identity) as GameObject;
 						if(l == 0){

@@ -161,7 +161,7 @@ public class GenerateRiverObs : SpawnController {
 
 				// The power-up goes in a lane other than the obstacle's. This one is not rescaled,
 				// unlike the other power-ups, which get a scale of 30.
-				if (j == -6f)
+				if (j == chooseX[0])
 				{
 					z = a;
 					if (l == 0)
@@ -169,7 +169,7 @@ public class GenerateRiverObs : SpawnController {
 						GameObject MyPowerUp = Instantiate (_myPowerUps [RandomNumber1 ()], new Vector3 (chooseX1[2], 0.7f, z), Quaternion.identity) as GameObject;
 					}
 				}
-				else if (j == 0.0f)
+				else if (j == chooseX[1])
 				{
 					// When the obstacle is in the middle lane, the coin rows and power-ups go in
 					// the side lanes. Case 2 places coins in both sides and no power-up.
@@ -207,7 +207,7 @@ public class GenerateRiverObs : SpawnController {
 						coinsets1.transform.localScale = new Vector3 (10f, 10f, 10f);
 					}
 				}
-				else if (j == 6f)
+				else if (j == chooseX[2])
 				{
 					z = a;
 					if (l == 0)
