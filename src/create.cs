@@ -9,29 +9,29 @@ public class create : MonoBehaviour {
 
         print(pos.z);
 
-        Vector3 a = Ship.transform.position;
+        Vector3 shipPos = Ship.transform.position;
         // Ship position minus this object's position, later used as the spawn position.
-        z = a - pos;
+        spawnPos = shipPos - pos;
 
     }
 	
 	// Update is called once per frame
 	void Update () {
 
-        Vector3 a = Ship.transform.position;
-        float x = a.z - pos.z;
+        Vector3 shipPos = Ship.transform.position;
+        float distance = shipPos.z - pos.z;
         
-        if(x < 0)
+        if(distance < 0)
         {
             print("true");
             // Runs every frame while the ship's z is below this object's z. The copy does not
             // spawn copies of its own.
-            GameObject copy = Instantiate(this.gameObject, z, Quaternion.identity) as GameObject;
+            GameObject copy = Instantiate(this.gameObject, spawnPos, Quaternion.identity) as GameObject;
             copy.GetComponent<create>().enabled = false;
         }
 	}
 
-    Vector3 z;
+    Vector3 spawnPos;
 
 
 }
