@@ -29,13 +29,13 @@ public class WFX_ParticleMeshBillboard : MonoBehaviour
 						return;
 
 		Quaternion worldToCamera = Quaternion.LookRotation (Camera.current.transform.forward, Camera.current.transform.up);
-		Quaternion localToWorld = Quaternion.Inverse (transform.rotation);
+		Quaternion worldToLocal = Quaternion.Inverse (transform.rotation);
 
 		// Built from the stored originals each frame so rotations never accumulate, then offset by
 		// the inverse of this object's rotation.
 		for (int i = 0; i < rvertices.Length; i++) {
 			rvertices [i] = worldToCamera * vertices [i];
-			rvertices [i] = localToWorld * rvertices [i];
+			rvertices [i] = worldToLocal * rvertices [i];
 		}
 
 		mesh.vertices = rvertices;
