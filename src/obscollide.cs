@@ -14,13 +14,13 @@ public class obscollide : MonoBehaviour {
     {
         // OnTriggerStay runs every physics step during overlap, so the ship stays disabled and
         // Back restarts each step.
-        if (other.GetComponent < Collider>().tag == ("Barrel"))
+        if (other.tag == "Barrel")
         {
             ship.enabled = false;
             running = true ;
             StartCoroutine("Back");
         }
-        else if (other.GetComponent<Collider>().tag == "Rock")
+        else if (other.tag == "Rock")
         {
             ship.enabled = false;
             running = true;
