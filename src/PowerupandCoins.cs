@@ -12,7 +12,7 @@ public class PowerupandCoins : MonoBehaviour {
 	public bool magnet1;
 	public bool health1;
 	public bool shield;
-	bool t;
+	bool powerActive;
 	int multiplier=1;
 	
 	int power;
@@ -53,7 +53,7 @@ HudUI.powerSliderValue=power;
 		if (other.gameObject.tag == "Multiplier") {
 			score+=500;
 			HudUI.score = score;
-			t = true;
+			powerActive = true;
 			mul = true;
 			SoundController.PlayCollectable ("SpPower");
 			// The duration comes from the upgrade table and the level must be a valid index.
@@ -74,7 +74,7 @@ HudUI.powerSliderValue=power;
 			score+=500;
 			HudUI.score = score;
 			SoundController.PlayCollectable ("SpPower");
-			t = true;
+			powerActive = true;
 			time = Global.magnetPowers [Global.magnetLevel];
 			magnet1=true;
 
@@ -91,7 +91,7 @@ HudUI.powerSliderValue=power;
 			StartCoroutine("EnableShield");
 
 			shield = true;
-			t = true;
+			powerActive = true;
 			time = Global.shieldPowers [Global.shieldLevel];
 
 			CancelInvoke ("DecreaseShieldTime");
@@ -167,7 +167,7 @@ HudUI.powerSliderValue=power;
 	void DecreaseTime() 
 	{
 		mul = false;
-		t = false;
+		powerActive = false;
 		multiplier = 1;
 		
 		CancelInvoke ("DecreaseTime");
@@ -175,7 +175,7 @@ HudUI.powerSliderValue=power;
 	void DecreaseMagnetTime() 
 	{
 		
-		t = false;
+		powerActive = false;
 		magnet1 = false;
 		print ("magnet done");
 		CancelInvoke ("DecreaseMagnetTime");
@@ -183,8 +183,8 @@ HudUI.powerSliderValue=power;
 	void DecreaseShieldTime() 
 	{
 		
-		// t is shared by all powers, so ending one clears it even while another runs.
-		t = false;
+		// powerActive is shared by all powers, so ending one clears it even while another runs.
+		powerActive = false;
 		shield = false;
 		StartCoroutine("DisableShield");
 		
