@@ -11,7 +11,6 @@ public class PatchesGenerate : MonoBehaviour {
 	ObstaclesGenerateScript gr;
 	ObstacleGenerate og;
 	int time;
-	PatchesGenerate patch;
 	public CurvedShaderScript shader;
 	bool riverEnd;
 	PowerupandCoins mag;
@@ -39,7 +38,6 @@ public class PatchesGenerate : MonoBehaviour {
 		 mag=GetComponent<PowerupandCoins>();
 		gr = GetComponent<ObstaclesGenerateScript> ();
 		r = GetComponent<Rapid> ();
-            patch = this;
 		
 		
             i = 0;
@@ -146,7 +144,7 @@ public class PatchesGenerate : MonoBehaviour {
 			end.transform.position = startPoint;
 			shader.Check();
 				// Disabling this component stops all further recycling after the end piece.
-				patch.enabled=false;
+				enabled=false;
 		}
 	}
 	else if(!riverEnd && rapid)
