@@ -130,7 +130,6 @@ public class RandomObs : MonoBehaviour
                 Thunder.SetActive(true);
                 lit = true;
                 Vector3 shipPos = transform.position;
-                shipPos.z = transform.position.z;
                 Vector3 thunderPos = Thunder.transform.position;
                 Vector3 splashPos = waterSplash.transform.position;
                 splashPos.y = 44f;
@@ -193,7 +192,6 @@ public class RandomObs : MonoBehaviour
                 Thunder.SetActive(true);
                 lit = true;
                 Vector3 shipPos = transform.position;
-                shipPos.z = transform.position.z;
                 Vector3 thunderPos = Thunder.transform.position;
                 Vector3 splashPos = waterSplash.transform.position;
                 splashPos.y = 44f;
@@ -247,7 +245,6 @@ public class RandomObs : MonoBehaviour
                 Thunder.SetActive(true);
                 lit = true;
                 Vector3 shipPos = transform.position;
-                shipPos.z = transform.position.z;
                 Vector3 thunderPos = Thunder.transform.position;
                 Vector3 splashPos = waterSplash.transform.position;
                 splashPos.y = 44f;
@@ -300,7 +297,6 @@ public class RandomObs : MonoBehaviour
                 Thunder.SetActive(true);
                 lit = true;
                 Vector3 shipPos = transform.position;
-                shipPos.z = transform.position.z;
                 Vector3 thunderPos = Thunder.transform.position;
                 Vector3 splashPos = waterSplash.transform.position;
                 splashPos.y = 44f;
