@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security;
-using System.Security.Cryptography;
 
 /// <summary>
 /// Spawns obstacle rows, coin sets and power-ups in lanes along Z, keeps the camera following the

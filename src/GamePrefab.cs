@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security;
-using System.Security.Cryptography;
 
 /// <summary>
 /// Spawns one or two obstacles every second in two lanes at X -1.5 and 1.5, placed 30 units behind

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using ChartboostSDK;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's engine: the UI widgets the scripts use, and the SceneManagement and
-// SocialPlatforms namespaces they import (nothing in them is called).
+// Stand-in for Unity's engine: the UI widgets the scripts use.
 namespace UnityEngine.UI
 {
     public class Slider : Behaviour
@@ -11,14 +10,4 @@ namespace UnityEngine.UI
     {
         public string text = "";
     }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager { }
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-    public interface ILocalUser { }
 }
