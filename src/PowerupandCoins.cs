@@ -42,7 +42,7 @@ HudUI.powerSliderValue=power;
 			distance = 0;
 		coin=0;
 		time=11;
-		InvokeRepeating("Displaydis",0.5f,0.5f);
+		InvokeRepeating("IncreaseDistance",0.5f,0.5f);
 		
 	}
 	internal void Check (int scoreCoin)
@@ -158,7 +158,7 @@ HudUI.powerSliderValue=power;
 		}
 		}
 	}
-	void Displaydis()
+	void IncreaseDistance()
 	{ 
 	
 		distance++;
