@@ -51,7 +51,7 @@ public class PatchesGenerate : MonoBehaviour {
             }
 		
 			counter = 2;
-        InvokeRepeating("TimeDisplay",0f,1f);
+        InvokeRepeating("IncreaseTime",0f,1f);
 	}
 	void Update() {
 
@@ -181,7 +181,7 @@ public class PatchesGenerate : MonoBehaviour {
 
 }
 
-		void TimeDisplay()
+		void IncreaseTime()
 		{ 
 			time++;
 		}
