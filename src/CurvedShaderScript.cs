@@ -44,10 +44,10 @@ using System.Collections;
         {
             yield return new WaitForSeconds(5);
             // Awaited, so the next 5 seconds start only once the ramp has finished.
-            yield return StartCoroutine(Offset1());
+            yield return StartCoroutine(BendOrStraighten());
         }
     }
-     IEnumerator Offset1()
+     IEnumerator BendOrStraighten()
      {
         // A plain float yield resumes on the next frame.
         yield return 0.1f;
@@ -155,10 +155,10 @@ using System.Collections;
     {
         // This also stops the OffsetMove drift, which resumes only through StartOffset.
         StopAllCoroutines();
-        StartCoroutine("RunR");
+        StartCoroutine("Straighten");
     }
 
-    IEnumerator RunR()
+    IEnumerator Straighten()
     {
         bool posOrNeg = false;
 
