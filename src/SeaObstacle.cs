@@ -978,10 +978,10 @@ public class SeaObstacle : SpawnController
                 int rand = Random.Range(0, 7);
                 if (rand == 0)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
                     // The spawn position is replaced at once. y 0.518 sets the tower a little
                     // lower than the 0.7 used for the other objects.
-                    ligh.transform.position = new Vector3(chooseX[0], 0.518f, z);
+                    tower.transform.position = new Vector3(chooseX[0], 0.518f, z);
 
                     // This local l hides the field l for the rest of the block, so the scale roll
                     // leaves the row roll unchanged. 0, 1 and 2 map to uniform scales of 25, 30
@@ -990,125 +990,125 @@ public class SeaObstacle : SpawnController
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
                 }
 
                 if (rand == 1)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    ligh.transform.position = new Vector3(chooseX[1], 0.518f, z);
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    tower.transform.position = new Vector3(chooseX[1], 0.518f, z);
                     int l = Random.Range(0, 3);
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
                 }
 
                 if (rand == 2)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    ligh.transform.position = new Vector3(chooseX[2], 0.518f, z);
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    tower.transform.position = new Vector3(chooseX[2], 0.518f, z);
                     int l = Random.Range(0, 3);
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
                 }
 
                 if (rand == 3)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    GameObject lighh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    ligh.transform.position = new Vector3(chooseX[2], 0.518f, z);
-                    lighh.transform.position = new Vector3(chooseX[0], 0.518f, z);
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    GameObject secondTower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    tower.transform.position = new Vector3(chooseX[2], 0.518f, z);
+                    secondTower.transform.position = new Vector3(chooseX[0], 0.518f, z);
                     int l = Random.Range(0, 3);
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
-                    lighh.transform.localScale = ligh.transform.localScale;
+                    secondTower.transform.localScale = tower.transform.localScale;
                 }
 
                 if (rand == 4)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    GameObject lighh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    ligh.transform.position = new Vector3(chooseX[1], 0.518f, z);
-                    lighh.transform.position = new Vector3(chooseX[0], 0.518f, z);
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    GameObject secondTower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    tower.transform.position = new Vector3(chooseX[1], 0.518f, z);
+                    secondTower.transform.position = new Vector3(chooseX[0], 0.518f, z);
                     int l = Random.Range(0, 3);
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
-                    lighh.transform.localScale = ligh.transform.localScale;
+                    secondTower.transform.localScale = tower.transform.localScale;
                 }
 
                 if (rand == 5)
                 {
-                    GameObject ligh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    GameObject lighh = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
-                    ligh.transform.position = new Vector3(chooseX[1], 0.518f, z);
-                    lighh.transform.position = new Vector3(chooseX[2], 0.518f, z);
+                    GameObject tower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    GameObject secondTower = Instantiate(lightTower, new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                    tower.transform.position = new Vector3(chooseX[1], 0.518f, z);
+                    secondTower.transform.position = new Vector3(chooseX[2], 0.518f, z);
                     int l = Random.Range(0, 3);
 
                     if (l == 0)
                     {
-                        ligh.transform.localScale = new Vector3(25, 25, 25);
+                        tower.transform.localScale = new Vector3(25, 25, 25);
                     }
                     if (l == 1)
                     {
-                        ligh.transform.localScale = new Vector3(30, 30, 30);
+                        tower.transform.localScale = new Vector3(30, 30, 30);
                     }
                     if (l == 2)
                     {
-                        ligh.transform.localScale = new Vector3(35, 35, 35);
+                        tower.transform.localScale = new Vector3(35, 35, 35);
                     }
-                    lighh.transform.localScale = ligh.transform.localScale;
+                    secondTower.transform.localScale = tower.transform.localScale;
                 }
             }
 
