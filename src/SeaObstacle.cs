@@ -947,20 +947,20 @@ public class SeaObstacle : SpawnController
             {
                 // An iceberg tagged Iceberg is moved to x -12 or 12 with even odds, outside the
                 // lanes at -6 to 6, at y 0.5. One with any other tag stays in lane randomx.
-                GameObject iceber = Instantiate(iceBergs[RandomNumber2()], new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
+                GameObject iceberg = Instantiate(iceBergs[RandomNumber2()], new Vector3(randomx, 0.7f, z), Quaternion.identity) as GameObject;
 
-                if (iceber.gameObject.tag == "Iceberg")
+                if (iceberg.gameObject.tag == "Iceberg")
                 {
                     bonusPattern = Random.Range(0, 10);
-                    int ber = Random.Range(0, 2);
-                    if (ber == 0)
+                    int side = Random.Range(0, 2);
+                    if (side == 0)
                     {
-                        iceber.transform.position = new Vector3(-12, 0.5f, z);
+                        iceberg.transform.position = new Vector3(-12, 0.5f, z);
 
                     }
-                    if (ber == 1)
+                    if (side == 1)
                     {
-                        iceber.transform.position = new Vector3(12, 0.5f, z);
+                        iceberg.transform.position = new Vector3(12, 0.5f, z);
                     }
 
 
